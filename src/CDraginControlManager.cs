@@ -82,7 +82,7 @@ namespace QualeNia
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.tabControl = new EvtaDor.Controls.Color3DTabControl();
+			this.tabControl = new QualeNia.Color3DTabControl();
 			this.SuspendLayout();
 			// 
 			// tabControl
@@ -218,8 +218,11 @@ namespace QualeNia
 		}
 		public IDragingControl RemoveIDragingControl(int index)
 		{
-		
-			return null;
+			IDragingControl iDragingControl = null;
+			if(index>=0 && index<this.tabControl.TabCount)
+				iDragingControl = (this.tabControl.TabPages[index] as DragingTab).iDragingControl;
+			this.RemoveIDragingControl(iDragingControl);
+			return iDragingControl;
 		}
 		public void RemoveIDragingControl(IDragingControl iDragingControl)
 		{

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
+using PaddingEdges = System.Windows.Forms.Padding;
 
 namespace QualeNia
 {
@@ -457,7 +458,9 @@ namespace QualeNia
 		protected virtual void pnlControls_ControlAdded(object sender, ControlEventArgs e)
 		{
 			groupingControl1.CollapsingControlAdded(sender, e);
-			UpdatePanel();
+			// The items are stacked first, so the scroll range or the auto height counts the new one.
+			groupingControl1.RepositionControls();
+			UpdateGroupingControl();
 			IntSelect(e.Control as CollapsingControl);
 		}
 		/// <summary>

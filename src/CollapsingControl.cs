@@ -85,6 +85,7 @@ namespace QualeNia {
 
 			//Initialize
 			InitializeComponent();
+			IntSelect();
 
       // These defaults are set after InitializeComponent and override the 350x110 size it sets.
       heightExpanded  = 112;

@@ -147,6 +147,7 @@ namespace QualeNia
             if (cp != null)
             {
                 // Wireup events for control that is added            
+                cp.Expanded += new CollapsingControl.ExpandedEventHandler(CollapsingControlExpanded);
                 cp.Expanded += new CollapsingControl.ExpandedEventHandler(CollapsingControlCoordinator);
                 cp.Collapsed += new CollapsingControl.CollapsedEventHandler(CollapsingControlCoordinator);
             }
@@ -163,6 +164,7 @@ namespace QualeNia
             {
                 // A fresh delegate unsubscribes the earlier one, because delegates compare equal
                 // by target and method.
+                cp.Expanded -= new CollapsingControl.ExpandedEventHandler(CollapsingControlExpanded);
                 cp.Expanded -= new CollapsingControl.ExpandedEventHandler(CollapsingControlCoordinator);
                 cp.Collapsed -= new CollapsingControl.CollapsedEventHandler(CollapsingControlCoordinator);
             }
@@ -175,7 +177,7 @@ namespace QualeNia
         {
             // Called when a CollapsingControl expands, if the "AutoClose"
             // property is true, close all other CollapsingControls first.
-            foreach(Control c in this.Controls)
+            foreach(Control c in newPanel.Controls)
             {
                 CollapsingControl ColapsingCtrl = c as CollapsingControl ;
                 if(ColapsingCtrl!=null)

@@ -969,6 +969,28 @@ namespace QualeNia
 	}
 	#endregion
 
+	#region TimeCodeEventHandler
+
+	/// <summary>
+	/// The delegate of TimeCodeControl.OnTimeCodeChange
+	/// </summary>
+	public delegate void TimeCodeEventHandler(object sender, TimeCodeEventArgs e);
+
+	#endregion
+
+	#region TimeCodePlusMinusEnum
+
+	/// <summary>
+	/// Whether a timecode is positive or negative
+	/// </summary>
+	public enum TimeCodePlusMinusEnum
+	{
+		Plus,
+		Minus
+	}
+
+	#endregion
+
 	#region TimeCodeLabel
 	/// <summary>
 	/// TimeCodeLabel is a label control with its standard look and feel like the TimeCodecontrol
