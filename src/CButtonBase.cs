@@ -82,16 +82,5 @@ namespace QualeNia
 		}
 
 		#endregion Public Properties
-
-		#region Protected Overrides
-
-		protected override void Dispose(bool disposing)
-		{
-			if(disposing)
-				focusPen.Dispose();
-			base.Dispose(disposing);
-		}
-
-		#endregion Protected Overrides
 	}
 }

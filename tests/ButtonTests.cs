@@ -8,22 +8,25 @@ namespace QualeNia.Tests
 		[Fact]
 		public void CButton_HeldLooksPressed_ReleaseClicksAndClosesDialogWithItsResult()
 		{
-			Form form = new Form();
-			CButton button = new CButton();
-			button.DialogResult = DialogResult.OK;
-			form.Controls.Add(button);
-			form.AcceptButton = button;
+			DialogResult result;
 			bool held = false, releasedLook = true;
 			int clicks = 0;
-			button.Click += delegate { clicks++; };
-
-			DialogResult result = UI.Dialog(form, delegate
+			using (Form form = new Form())
 			{
-				UI.Send(button, UI.WM_LBUTTONDOWN, UI.MK_LBUTTON);
-				held = UI.Get<bool>(button, "m_Pressed");
-				UI.Send(button, UI.WM_LBUTTONUP, 0);
-				releasedLook = UI.Get<bool>(button, "m_Pressed");
-			});
+				CButton button = new CButton();
+				button.DialogResult = DialogResult.OK;
+				form.Controls.Add(button);
+				form.AcceptButton = button;
+				button.Click += delegate { clicks++; };
+
+				result = UI.Dialog(form, delegate
+				{
+					UI.Send(button, UI.WM_LBUTTONDOWN, UI.MK_LBUTTON);
+					held = UI.Get<bool>(button, "m_Pressed");
+					UI.Send(button, UI.WM_LBUTTONUP, 0);
+					releasedLook = UI.Get<bool>(button, "m_Pressed");
+				});
+			}
 
 			Assert.True(held);
 			Assert.False(releasedLook);
