@@ -61,11 +61,11 @@ namespace QualeNia
 		/// </summary>
 		protected override void Dispose( bool disposing )
 		{
-			// The tab layout is saved on every Dispose call, including finalizer calls where
-			// disposing is false, and before the child controls are released.
-			this.SaveConfig();
+			// The tab layout is saved on an explicit Dispose, not from the finalizer, and before
+			// the child controls are released.
 			if( disposing )
 			{
+				this.SaveConfig();
 				if (components != null) 
 				{
 					components.Dispose();
@@ -374,7 +374,7 @@ namespace QualeNia
 			// TabPageIndex is the sort key. Equal keys have no fixed order, because ArrayList.Sort
 			// is not stable.
 			dragingTab.TabPageIndex = tabIndex;
-			if(iDragingControl.ImageIndex>0)dragingTab.ImageIndex = iDragingControl.ImageIndex;
+			if(iDragingControl.ImageIndex>=0)dragingTab.ImageIndex = iDragingControl.ImageIndex;
 			dragingTab.Controls.Add(iDragingControl as Control);
 			
 			m_iDragingControlList.Add(dragingTab);
@@ -387,9 +387,9 @@ namespace QualeNia
 			if(tabControl!=null && tabControl.TabPages!=null && tabControl.TabPages.Count>0)tabControl.TabPages.Clear();
 			foreach(TabPage dragTab in this.m_iDragingControlList)
 				this.tabControl.TabPages.Add(dragTab);
-			// Selects tabIndex itself, not the sorted position of the new page; the two differ
-			// when the index was past the end or shared.
-			tabControl.SelectedIndex = tabIndex;
+			// Selects the new page wherever it sorted, also when the index was past the end or
+			// shared.
+			tabControl.SelectedTab = dragingTab;
 		}
 
 		private int GetDropIndex(Point dropPoint)
@@ -530,9 +530,8 @@ namespace QualeNia
 				types[0]=typeof(DraginConfig);
 				
 				XmlSerializer serializer = new XmlSerializer(typeof(DraginConfigList),types);
-				TextWriter textWriter = new StreamWriter(fileName);
-				serializer.Serialize(textWriter, this);
-				textWriter.Close();
+				using(TextWriter textWriter = new StreamWriter(fileName))
+					serializer.Serialize(textWriter, this);
 			}
 			catch(Exception)
 			{
@@ -556,9 +555,8 @@ namespace QualeNia
 					types[0]=typeof(DraginConfig);
 
 					XmlSerializer serializer =new XmlSerializer(typeof(DraginConfigList),types);
-					TextReader textReader = new StreamReader(fileName);
-					rList = (DraginConfigList)serializer.Deserialize(textReader);
-					textReader.Close();
+					using(TextReader textReader = new StreamReader(fileName))
+						rList = (DraginConfigList)serializer.Deserialize(textReader);
 				}
 			}
 			catch(Exception)

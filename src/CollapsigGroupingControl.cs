@@ -147,9 +147,9 @@ namespace QualeNia
 			}
 			set
 			{
-				// Negative heights are rejected. A new height changes how many items fit, so the
-				// scroll range is recomputed.
-				if(value < 0) throw (new Exception("Value must be great from zero"));
+				// Heights of zero or less are rejected, since GetMaxVisibleControls divides by it. A
+				// new height changes how many items fit, so the scroll range is recomputed.
+				if(value <= 0) throw (new Exception("Value must be great from zero"));
 				m_ItemHeigth = value;
 				UpdatePanel();
 				Invalidate();
@@ -461,7 +461,7 @@ namespace QualeNia
 			// The items are stacked first, so the scroll range or the auto height counts the new one.
 			groupingControl1.RepositionControls();
 			UpdateGroupingControl();
-			IntSelect(e.Control as CollapsingControl);
+			if(e.Control is CollapsingControl) IntSelect(e.Control as CollapsingControl);
 		}
 		/// <summary>
 		/// Control remove
@@ -472,6 +472,10 @@ namespace QualeNia
 		{
 			// Only CollapsingControl removals are passed on to the grouping control.
 			if(e.Control is CollapsingControl) groupingControl1.RemoveCollapsingControl(e.Control as CollapsingControl);
+			if(e.Control == m_SelectedItem) m_SelectedItem = null;
+			// The rest are restacked and the scroll range or the auto height recomputed, as on an add.
+			groupingControl1.RepositionControls();
+			UpdateGroupingControl();
 		}
 			
 		#endregion

@@ -63,6 +63,7 @@ namespace QualeNia {
     private int  padding;
 		private	 ControlStateEnum	m_State;
 		private	 bool				m_Selected;
+		private	 ToolTip			ttip;
     #endregion Private Member Variables
 
     #region protected componets
@@ -276,6 +277,7 @@ namespace QualeNia {
 			rect2.X+=1;rect2.Y+=1;rect2.Width-=3;rect2.Height-=3;
 
 			g.FillRectangle(fillColor, rect2);
+			fillColor.Dispose();
     }
     private void CollapsingPanel_Resize(object sender, EventArgs e)
     {
@@ -297,8 +299,8 @@ namespace QualeNia {
 			this.lblbutton.ForeColor = Color.Red;
 			// Setting Text to its own value causes the label to redraw with the new ForeColor.
 			lblbutton.Text = lblbutton.Text;
-			// A new ToolTip is created on every MouseEnter.
-			ToolTip ttip = new ToolTip();
+			// The ToolTip is created on the first MouseEnter and kept for the next ones.
+			if(ttip == null) ttip = new ToolTip();
 			ttip.SetToolTip(this.lblbutton, "Click to Expand / Collapse ");
 		}
 

@@ -105,10 +105,11 @@ namespace QualeNia
             if ( newPanel != null )
             {
                 int i = 0;
-                // sender must not be null. If it is not in the panel, IndexOf gives -1, the loop
-                // is skipped and the height becomes sender.Top.
+                // sender must not be null. Its Top already holds the padding above it, so the stack
+                // above it ends at Top less Padding. If it is not in the panel, IndexOf gives -1, the
+                // loop is skipped and the height becomes that end.
                 int indexCurControl = newPanel.Controls.IndexOf( sender );
-                i+= sender.Top;
+                i+= sender.Top - sender.Padding;
 
                 if (newPanel.Controls.Count > 0)
                 {
@@ -130,8 +131,8 @@ namespace QualeNia
                     }
                 }
 
-                // Height is sender.Top plus the stacked heights of sender and every panel below
-                // it.
+                // Height is the stack above sender plus the stacked heights of sender and every
+                // panel below it, as RepositionControls gives it.
                 newPanel.Height = i;                                                               
             }
         }

@@ -93,6 +93,12 @@ namespace QualeNia.Tests
 				Assert.Equal(items[1].HeightExpanded, items[1].Height);
 				Assert.Equal(items[1].Bottom, items[0].Top);
 
+				foreach (CollapsingControl item in items) item.Padding = 4;
+				items[1].Collapse();
+				Assert.Equal(items[1].Bottom + 4, items[0].Top);
+
+				group.Items.Add(new Label());
+				Assert.Equal(4, group.Items.Count);
 				group.ClearItems();
 				Assert.Empty(group.Items);
 			}
@@ -131,6 +137,8 @@ namespace QualeNia.Tests
 				bar.Value = 1;
 				Assert.Same(items[3], group.GetItemAtPoint(area.PointToScreen(new Point(10, 5))));
 				Assert.Null(group.GetItemAtPoint(area.PointToScreen(new Point(10, -5))));
+
+				Assert.Throws<System.Exception>(delegate { group.ItemHeigth = 0; });
 			}
 		}
 
