@@ -61,9 +61,8 @@ namespace QualeNia
 					types[0]=typeof(ColumnHederEx);
 				
 					XmlSerializer serializer =new XmlSerializer(typeof(ArrayList),types);
-					TextReader textReader = new StreamReader(configPath);
-					list = (ArrayList)serializer.Deserialize(textReader);
-					textReader.Close();
+					using(TextReader textReader = new StreamReader(configPath))
+						list = (ArrayList)serializer.Deserialize(textReader);
 				}
 				catch(Exception exc)
 				{
@@ -109,9 +108,8 @@ namespace QualeNia
 					types[0]=typeof(ColumnHederEx);
 				
 					XmlSerializer serializer =new XmlSerializer(typeof(ArrayList),types);
-					TextReader textReader = new StreamReader(configPath);
-					list = (ArrayList)serializer.Deserialize(textReader);
-					textReader.Close();
+					using(TextReader textReader = new StreamReader(configPath))
+						list = (ArrayList)serializer.Deserialize(textReader);
 				}
 				catch(Exception exc)
 				{

@@ -206,8 +206,8 @@ namespace QualeNia
 	    protected override int OnCompare(string lhs, string rhs)
 	    {
 	    	// NumberStyles.Number accepts signs, surrounding spaces and group separators, e.g.
-	    	// "1,234" in an en-US culture.
-	    	return int.Parse(lhs, System.Globalization.NumberStyles.Number) - int.Parse(rhs, System.Globalization.NumberStyles.Number);
+	    	// "1,234" in an en-US culture. CompareTo cannot overflow as a subtraction can.
+	    	return int.Parse(lhs, System.Globalization.NumberStyles.Number).CompareTo(int.Parse(rhs, System.Globalization.NumberStyles.Number));
 	    }
 	    #endregion
     }

@@ -52,6 +52,11 @@ namespace QualeNia
 		{
 			m_SaveID = "DefaultListView";
 
+			pixelColumnHeders = new PixelColumnCollection(this);
+			pixelColumnHeders.OnColumnAdded += new EventHandler(pixelColumnHeders_OnColumnAdded);
+			pixelColumnHeders.OnColumnRemoved += new EventHandler(pixelColumnHeders_OnColumnRemoved);
+			pixelColumnHeders.ContextMenu.Popup += new EventHandler(ContextMenu_Popup);
+
 			Message m=new Message();
 			m.HWnd=this.Handle;
 			m.Msg=(int)LVM_GETEXTENDEDLISTVIEWSTYLE;
@@ -88,15 +93,15 @@ namespace QualeNia
 
 		protected override void Dispose( bool disposing )
 		{
-			// The layout is saved under m_SaveID before the base control is disposed; any
-			// exception from either step is swallowed.
+			// On an explicit Dispose the layout is saved under m_SaveID before the base control
+			// is disposed; an exception from the save is swallowed and the base is disposed still.
 			try
 			{
-				ListViewSave.Save(Columns, m_SaveID);
-				base.Dispose( disposing );
+				if( disposing ) ListViewSave.Save(Columns, m_SaveID);
 			}
 			catch
 			{}
+			base.Dispose( disposing );
 		}
 
 		public void AddColumn(PixelListViewColumnHeder column)
@@ -140,9 +145,9 @@ namespace QualeNia
 					{
 						PixelListViewSubItem pLvsi = lvsi as PixelListViewSubItem;
 						// Column 0 is the item's own cell, and -1 is the default for both values,
-						// so only sub-items whose column and image index are both above 0 get an
-						// image.
-						if (pLvsi.Column > 0 && pLvsi.ImageIndex > 0)
+						// so only sub-items whose column is above 0 and whose image index is 0 or
+						// more get an image.
+						if (pLvsi.Column > 0 && pLvsi.ImageIndex >= 0)
 						{
 							LV_ITEM lvitem=new LV_ITEM();
 							lvitem.iItem = lvi.Index;

@@ -97,6 +97,17 @@ namespace QualeNia.Tests
 			}
 		}
 
+		[Fact]
+		public void ListMadeWithoutSaveID_TakesColumns()
+		{
+			using (PixelListView list = new PixelListView())
+			{
+				list.AddColumn(new PixelListViewColumnHeder("Id", 40, HorizontalAlignment.Left, "Id"));
+				Assert.Equal("Id;", Shown(list));
+			}
+			File.Delete(Path.Combine(Application.StartupPath, "DefaultListView.xml"));
+		}
+
 		[DllImport("libc")] static extern int open(string path, int flags, int mode);
 		[DllImport("libc")] static extern int dup(int fd);
 		[DllImport("libc")] static extern int dup2(int fd, int fd2);
@@ -124,11 +135,12 @@ namespace QualeNia.Tests
 			ListViewItem row = new ListViewItem("1");
 			row.SubItems.Add(new PixelListViewSubItem("x", 2, 3));
 			row.SubItems.Add(new PixelListViewSubItem("y"));
+			row.SubItems.Add(new PixelListViewSubItem("z", 1, 0));
 			list.Items.Add(row);
 			using (Form form = UI.Show(list))
 			{
 				string sent = StandardError(delegate { list.DrawSubitemsImages(row); });
-				Assert.Equal("LVM_SETITEM item=0 subitem=2 image=3 text=x\n", sent);
+				Assert.Equal("LVM_SETITEM item=0 subitem=2 image=3 text=x\nLVM_SETITEM item=0 subitem=1 image=0 text=z\n", sent);
 			}
 		}
 	}
