@@ -369,9 +369,7 @@ namespace QualeNia
 			}
 			set
 			{
-				// The backing field is static, so setting MaxFrames on one instance changes the
-				// frame rate every other instance and the static StringToTimeCode use. Only this
-				// instance is recomputed here.
+				// Each control has its own frame rate; the static conversions keep to 25.
 				m_MaxFrames = value;
 				// Recomputes seconds from the stored hours, minutes, seconds and frames under the
 				// new rate, then reformats the text boxes, so the frame count is kept and the time
@@ -439,6 +437,7 @@ namespace QualeNia
 		{
 			//Check if its a negative value
 			bool negativetime = doubletime < 0;
+			m_PlusMinus = negativetime ? TimeCodePlusMinusEnum.Minus : TimeCodePlusMinusEnum.Plus;
 			//Calculates absolute value
 			double dourtime = Math.Abs(doubletime);
 			//round up to 2 decimals
@@ -456,8 +455,9 @@ namespace QualeNia
 			intime = intime - (int)((hours * 3600) + (minutes * 60));
 			//cvalculate the fractional value in seconds
 			double t = (double)(dourtime - ((hours * 3600) + (minutes * 60)));
-			//make it into frames now
-			t = (t - intime) * MaxFrames + 0.000000001;
+			//make it into frames now; half a hundredth of a second, in frames, undoes the rounding
+			//above, so at 30 fps one frame, 0.0333 s rounded to 0.03 s, is 0.9 + 0.15 frames
+			t = (t - intime) * MaxFrames + 0.005 * MaxFrames + 0.000000001;
 			//Sets the frames as the last number in the format
 			seconds = (int)t;
 			//set the hidden timecode variables
@@ -502,10 +502,11 @@ namespace QualeNia
 			double time = (double)m_Hour * 3600 + (double)m_Min * 60
 						 + m_Sec + (double)m_Frames / (double)MaxFrames;
 			// Only a negative frame count can make this negative, since the other parts were
-			// clamped to zero above; the result is floored at zero so the control never produces a
-			// negative time from its own fields.
+			// clamped to zero above; the result is floored at zero, and PlusMinus gives the sign.
 			if (time < 0)
 				return 0;
+			else if (m_PlusMinus == TimeCodePlusMinusEnum.Minus)
+				return -Math.Round(time,2);
 			else
 				return Math.Round(time,2);
 		}
@@ -521,9 +522,10 @@ namespace QualeNia
 		{
 			try
 			{
-				// A "-" sign shown in the hours box for a negative time parses to a negative hour,
-				// which TimeCodeToDouble then clamps to zero.
-				m_Hour = Int32.Parse(textHur.Text);
+				// A "-" sign shown in the hours box for a negative time sets PlusMinus, and the
+				// hours are read without it.
+				m_PlusMinus = textHur.Text.Trim().StartsWith("-") ? TimeCodePlusMinusEnum.Minus : TimeCodePlusMinusEnum.Plus;
+				m_Hour = Math.Abs(Int32.Parse(textHur.Text));
 			}
 			catch(Exception)
 			{
@@ -780,10 +782,9 @@ namespace QualeNia
 			int minutes = Int32.Parse(timeString[1]);
 			int seconds = Int32.Parse(timeString[2]);
 			int frames = Int32.Parse(timeString[3]);
-			// m_MaxFrames is static, so this uses whatever MaxFrames was last set on any
-			// TimeCodeControl instance, not 25 unless none changed it. Throws on fewer than four
-			// strings or on text Int32.Parse rejects.
-			double timecode = (double)hours * 3600 + (double)minutes * 60 + seconds + (double)frames/(double)m_MaxFrames;
+			// Uses 25 frames a second, as TimeCodeToString does. Throws on fewer than four strings
+			// or on text Int32.Parse rejects.
+			double timecode = (double)hours * 3600 + (double)minutes * 60 + seconds + (double)frames/25.0;
 			return timecode;
 		}
 		#endregion
@@ -795,9 +796,8 @@ namespace QualeNia
 		public override string ToString()
 		{
 			string str;
-			// Shows the stored parts without a sign, so a negative time displays here as positive,
-			// unlike the text boxes.
-			str = string.Format("{0:D2}:{1:D2}:{2:D2}:{3:D2}",m_Hour,m_Min,m_Sec,m_Frames);
+			// A negative time has a leading '-', as in the text boxes.
+			str = (m_PlusMinus == TimeCodePlusMinusEnum.Minus ? "-" : "") + string.Format("{0:D2}:{1:D2}:{2:D2}:{3:D2}",m_Hour,m_Min,m_Sec,m_Frames);
 			return str;
 		}
 		#endregion
@@ -908,10 +908,10 @@ namespace QualeNia
 		/// </summary>
 		private void textHur_MouseDown(object sender, MouseEventArgs e)
 		{
-			// Any mouse button over a part shows the control's context menu at the click point,
-			// when one is set.
-			if (ContextMenu != null)
-				ContextMenu.Show(this, new Point(e.X,e.Y));
+			// The right button over a part shows the control's context menu at the click point,
+			// which is in the part's coordinates, when one is set.
+			if (ContextMenu != null && e.Button == MouseButtons.Right)
+				ContextMenu.Show((Control)sender, new Point(e.X,e.Y));
 		}
 		#endregion
 
@@ -920,7 +920,7 @@ namespace QualeNia
         /// <summary>
         /// This is the backing variable for max frames.
         /// </summary>
-		private static int m_MaxFrames = 25;
+		private int m_MaxFrames = 25;
 	}
 
 	#endregion

@@ -70,10 +70,26 @@ namespace QualeNia.Tests
 			control.ReadOnly = false;
 			control.TimeCode = -3600;
 			Assert.Equal("-01:00:00:00", Boxes(control));
+			UI.Raise(Box(control, "textMin"), "OnLeave", System.EventArgs.Empty);
+			Assert.Equal(-3600, control.TimeCode);
+			Assert.Equal("-01:00:00:00", Boxes(control));
 
 			control.TimeCode = 0;
 			UI.Raise(Box(control, "textMin"), "OnMouseWheel", UI.Mouse(MouseButtons.None, -120));
 			Assert.Equal(0, control.TimeCode);
+		}
+
+		[Fact]
+		public void TimeCodeControl_MaxFramesIsEachControlsOwn_WheelStepsOneFrameAt30()
+		{
+			TimeCodeControl thirty = new TimeCodeControl(), other = new TimeCodeControl();
+			thirty.ReadOnly = false;
+			thirty.MaxFrames = 30;
+			UI.Raise(Box(thirty, "textFrm"), "OnMouseWheel", UI.Mouse(MouseButtons.None, 120));
+			Assert.Equal("00:00:00:01", Boxes(thirty));
+
+			other.TimeCode = 0.48;
+			Assert.Equal("00:00:00:12", Boxes(other));
 		}
 
 		[Fact]
