@@ -130,7 +130,7 @@ namespace QualeNia
 
 			//Draw image.
 			if(Image != null)
-				pe.Graphics.DrawImage(Image, pe.ClipRectangle);
+				pe.Graphics.DrawImage(Image, ClientRectangle);
 		
 			
 			// The focus rectangle is inset by 2 pixels on each side. On a 100x30 button it becomes
@@ -148,6 +148,8 @@ namespace QualeNia
 
 
 			fill.Dispose();
+			sb.Dispose();
+			sf.Dispose();
 		}
 		#endregion Protected Overrides
 

@@ -79,6 +79,10 @@ namespace QualeNia
 
 			pe.Graphics.Clear(this.BackColor);			
 
+			// An empty control has no room for the gradient, whose brush refuses an empty rectangle.
+			if( ClientRectangle.Width == 0 || ClientRectangle.Height == 0)
+				return;
+
 			StringFormat sf = new StringFormat();
 			sf.Alignment	= StringAlignment.Center;
 			sf.LineAlignment= StringAlignment.Center;
@@ -89,12 +93,11 @@ namespace QualeNia
 			{
 				
 				SolidBrush sb = null;
-				// Both branches use ForeColor, so a disabled control that is checked still draws
-				// its text in ForeColor.
+				// A disabled control draws its text in GrayText, checked or not.
 				if(Enabled)
 					sb = new SolidBrush(this.ForeColor);
 				else
-					sb = new SolidBrush(this.ForeColor);
+					sb = new SolidBrush( SystemColors.GrayText );
 
 				fill = new System.Drawing.Drawing2D.LinearGradientBrush(this.ClientRectangle, col2, col1, 90);
 
@@ -110,6 +113,7 @@ namespace QualeNia
 				pe.Graphics.FillRectangle(fill, rect);
 				
 				pe.Graphics.DrawString(Text, Font, sb, textR, sf);
+				sb.Dispose();
 			} 
 			//Normal paint.
 			else 
@@ -131,11 +135,13 @@ namespace QualeNia
 				pe.Graphics.FillRectangle(fill, rect);
 				
 				pe.Graphics.DrawString(Text, Font, sb, ClientRectangle, sf);
+				sb.Dispose();
 			}
 
 			// The gradient brush is disposed before the image is drawn, because the image does not
 			// need it.
 			fill.Dispose();
+			sf.Dispose();
 
 			//Draw image.
 			if(Image != null)

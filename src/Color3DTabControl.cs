@@ -167,6 +167,7 @@ namespace QualeNia
                     if (nTop < sTabName.Length)
                         sTabName = sTabName.Remove(nTop, sTabName.Length - nTop);
                     e.Graphics.DrawString(sTabName, fnt, brushFore, rtStr, stringf);
+                    img.Dispose();
                 }
                 else
                 {  // no icon
@@ -176,13 +177,14 @@ namespace QualeNia
                 }
                 // After the last tab, the rest of the strip is filled with the unselected
                 // gradient, keeping 3 pixels at the right edge. Example: Left 120 + Width 80 + 1 =
-                // 201, and 400 - 201 - 3 = 196 wide.
-                if (e.Index == this.TabCount - 1)
+                // 201, and 400 - 201 - 3 = 196 wide. A last tab at the right edge leaves none.
+                if (e.Index == this.TabCount - 1 && this.Width - (e.Bounds.Right + 1) - 3 > 0)
                 {
                     int nStart = e.Bounds.Left + e.Bounds.Width + 1;//花free空间
                     Rectangle rect = new Rectangle(nStart, e.Bounds.Top, this.Width - nStart - 3, e.Bounds.Height);
                     Brush br = GetGradienBrush(rect, m_ItemBackColor, m_Color3D);
                     e.Graphics.FillRectangle(br, rect);
+                    br.Dispose();
                 }
                 stringf.Dispose();
                 // Only the bold font made here is disposed. e.Font belongs to the event.
@@ -190,6 +192,7 @@ namespace QualeNia
                 {
                     fnt.Dispose();
                     brushBack.Dispose();
+                    brushFore.Dispose();
                 }
                 else
                 {

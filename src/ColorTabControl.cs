@@ -94,6 +94,7 @@ namespace QualeNia
                     int nStart = e.Bounds.Left + e.Bounds.Width + 3;//花free空间
                     Brush brush = new SolidBrush(m_ItemBackColor);
                     e.Graphics.FillRectangle(brush, nStart, 2, this.Width - nStart - 3, e.Bounds.Height);
+                    brush.Dispose();
                 }
 
                 stringf.Dispose();
@@ -102,6 +103,7 @@ namespace QualeNia
                 {
                     fnt.Dispose();
                     brushBack.Dispose();
+                    brushFore.Dispose();
                 }
                 else
                 {

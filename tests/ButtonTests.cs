@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Windows.Forms;
 using Xunit;
 
@@ -51,6 +52,26 @@ namespace QualeNia.Tests
 			Assert.False(UI.Get<bool>(button, "m_Pressed"));
 		}
 
+		static Bitmap Paint(CButtonBase button, Rectangle clip)
+		{
+			Bitmap bitmap = new Bitmap(100, 30);
+			using (Graphics g = Graphics.FromImage(bitmap))
+				UI.Raise(button, "OnPaint", new PaintEventArgs(g, clip));
+			return bitmap;
+		}
+
+		[Fact]
+		public void CButton_ImageFillsTheButtonWhenOnlyAPartIsRepainted()
+		{
+			Bitmap red = new Bitmap(16, 16);
+			using (Graphics g = Graphics.FromImage(red)) g.Clear(Color.Red);
+			CButton button = new CButton();
+			button.Size = new Size(100, 30);
+			button.Image = red;
+			using (Bitmap painted = Paint(button, new Rectangle(0, 0, 10, 10)))
+				Assert.Equal(Color.Red.ToArgb(), painted.GetPixel(50, 15).ToArgb());
+		}
+
 		[Fact]
 		public void CCheckBox_LeftClickToggles_OtherButtonDoesNothing_EveryAssignmentRaisesChange()
 		{
@@ -70,6 +91,9 @@ namespace QualeNia.Tests
 
 			box.Checked = true;
 			Assert.Equal(2, changes);
+
+			box.Size = new Size(0, 0);
+			Paint(box, new Rectangle(0, 0, 100, 30)).Dispose();
 		}
 	}
 }

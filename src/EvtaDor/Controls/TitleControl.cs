@@ -164,14 +164,16 @@ namespace EvtaDor.Controls
 			Label lbl = (Label)sender;
 			Rectangle rect = new Rectangle(0,0,lbl.Width,lbl.Height);
 
-			// A new brush is made on every paint and not disposed, so the gradient always matches
-			// the current size and colours.
+			// A new brush is made on every paint, so the gradient always matches the current size
+			// and colours, and disposed after it.
 			Brush tumbbrush = GetGradienBrush(rect,m_Color1,m_Color2);
 			e.Graphics.FillRectangle(tumbbrush,rect);
+			tumbbrush.Dispose();
 			// Text is drawn in lbl.Bounds, the label's position in its parent, while the fill uses
 			// a rectangle at 0,0; this only lines up while the label sits at the top-left of the
 			// control.
-			e.Graphics.DrawString(lbl.Text,lbl.Font,new SolidBrush(m_TextColor),lbl.Bounds,this.sFormat);
+			using(Brush textBrush = new SolidBrush(m_TextColor))
+				e.Graphics.DrawString(lbl.Text,lbl.Font,textBrush,lbl.Bounds,this.sFormat);
 		}
 		#endregion
 
