@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using PaddingEdges = System.Windows.Forms.Padding;
 
 namespace QualeNia
 {
@@ -21,7 +20,7 @@ namespace QualeNia
 		
 
 		private int m_ItemHeigth;
-		private PaddingEdges m_PaddingEdges;
+		private Padding m_GroupingPadding;
 		private CollapsingControl	m_SelectedItem;
 		private bool m_AutoSize;
 
@@ -34,11 +33,11 @@ namespace QualeNia
 			// Default item height. Items that fit = grouping height / ItemHeigth, rounded down,
 			// e.g. 154 / 112 = 1.
 			m_ItemHeigth = 112;
-			m_PaddingEdges = new PaddingEdges();
-			m_PaddingEdges.All = 5;
+			m_GroupingPadding = new Padding();
+			m_GroupingPadding.All = 5;
 			// Top and Bottom are set after All so All cannot reset them.
-			m_PaddingEdges.Top = 31;
-			m_PaddingEdges.Bottom = 15;
+			m_GroupingPadding.Top = 31;
+			m_GroupingPadding.Bottom = 15;
 
 			
 			// UpdateGroupingControl reads newPanel.Height when AutoSize is on, so newPanel must be
@@ -162,15 +161,15 @@ namespace QualeNia
 		[Category("CollapsigGroupingControl"),
 		Browsable (true), 
 		EditorBrowsable (EditorBrowsableState.Always)]
-		public PaddingEdges GroupingPadding
+		public Padding GroupingPadding
 		{
 			get
 			{
-				return m_PaddingEdges;
+				return m_GroupingPadding;
 			}
 			set
 			{
-				m_PaddingEdges = value;
+				m_GroupingPadding = value;
 				UpdateGroupingControl();
 				Invalidate();
 			}
@@ -371,7 +370,7 @@ namespace QualeNia
 			{
 				// Auto height = panel height + top padding + bottom padding + 5, e.g. 56 + 31 + 15
 				// + 5 = 107.
-				int height = groupingControl1.newPanel.Height + m_PaddingEdges.Top + m_PaddingEdges.Bottom;
+				int height = groupingControl1.newPanel.Height + m_GroupingPadding.Top + m_GroupingPadding.Bottom;
 
 				height += 5;
 				// Layout is redone only when the height actually changes.
@@ -379,9 +378,9 @@ namespace QualeNia
 				{
 					base.HeightExpanded = height;
 					groupingControl1.Location = 
-						new Point(m_PaddingEdges.Left, m_PaddingEdges.Top);
+						new Point(m_GroupingPadding.Left, m_GroupingPadding.Top);
 					groupingControl1.Size = 
-						new Size(Width - (m_PaddingEdges.Left + m_PaddingEdges.Right), HeightExpanded - (m_PaddingEdges.Top + m_PaddingEdges.Bottom));
+						new Size(Width - (m_GroupingPadding.Left + m_GroupingPadding.Right), HeightExpanded - (m_GroupingPadding.Top + m_GroupingPadding.Bottom));
 				    // Full width, because the scroll bar is hidden in AutoSize mode.
 				    pnlControls.Width = groupingControl1.Width;
 					if(Opened) Expand(); else Collapse();
@@ -390,9 +389,9 @@ namespace QualeNia
 			}
 			else
 			{
-				groupingControl1.Location = new Point(m_PaddingEdges.Left, m_PaddingEdges.Top);
+				groupingControl1.Location = new Point(m_GroupingPadding.Left, m_GroupingPadding.Top);
 				groupingControl1.Size = 
-					new Size(Width - (m_PaddingEdges.Left + m_PaddingEdges.Right), HeightExpanded - (m_PaddingEdges.Top + m_PaddingEdges.Bottom));
+					new Size(Width - (m_GroupingPadding.Left + m_GroupingPadding.Right), HeightExpanded - (m_GroupingPadding.Top + m_GroupingPadding.Bottom));
 				pnlControls.Width = groupingControl1.Width - contolScrollBar.Width;
 				UpdatePanel();
 			}
