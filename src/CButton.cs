@@ -164,7 +164,7 @@ namespace QualeNia
 		{
 			// The old state is kept so a repaint happens only when the pressed state actually
 			// changes.
-			bool ret = (Boolean)m_Pressed;
+			bool ret = m_Pressed;
 
 			m_Pressed		= ( ClientRectangle.Contains( e.X , e.Y ) && ( e.Button == MouseButtons.Left ) );
 						

@@ -106,9 +106,9 @@ namespace QualeNia
         {
             // Vertical gradient from Color1 to Color2. The caller owns the returned brush and must
             // dispose it.
-            Brush b = new LinearGradientBrush(bgp, Color1, Color2, 90, true);
-            (b as LinearGradientBrush).SetSigmaBellShape(0.5f, 0.5f);
-            (b as LinearGradientBrush).SetBlendTriangularShape(0.5f, 0.6f);
+            LinearGradientBrush b = new LinearGradientBrush(bgp, Color1, Color2, 90, true);
+            b.SetSigmaBellShape(0.5f, 0.5f);
+            b.SetBlendTriangularShape(0.5f, 0.6f);
             return b;
         }
 

@@ -117,7 +117,7 @@ namespace QualeNia
             catch (System.Exception ex)
             {
                 // Painting errors are shown to the user instead of being thrown.
-                MessageBox.Show(ex.Message.ToString(), "Error Occured", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show(ex.Message, "Error Occured", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
 

@@ -77,7 +77,7 @@ namespace QualeNia
                     // the top and index 0 at the bottom.
                     for (int k = newPanel.Controls.Count - 1; k >= 0; k--)
                     {
-                        Control cp = (Control)newPanel.Controls[k];
+                        Control cp = newPanel.Controls[k];
                         CollapsingControl cpGroup = cp as CollapsingControl;
                         if (cpGroup != null)
                         {
@@ -115,7 +115,7 @@ namespace QualeNia
                 {
                     for (int k = indexCurControl; k >= 0; k--)
                     {
-                        Control cp = (Control)newPanel.Controls[k];
+                        Control cp = newPanel.Controls[k];
                         CollapsingControl cpGroup = cp as CollapsingControl;
                         if (cpGroup != null)
                         {

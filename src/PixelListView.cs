@@ -59,11 +59,11 @@ namespace QualeNia
 
 			Message m=new Message();
 			m.HWnd=this.Handle;
-			m.Msg=(int)LVM_GETEXTENDEDLISTVIEWSTYLE;
+			m.Msg=LVM_GETEXTENDEDLISTVIEWSTYLE;
 			m.LParam=(IntPtr)(LVS_EX_CHECKBOXES|LVS_EX_FULLROWSELECT |LVS_EX_GRIDLINES);
-			m.WParam=(IntPtr)(0);
+			m.WParam=IntPtr.Zero;
 
-			this.WndProc(ref m);;
+			this.WndProc(ref m);
 		}
 
 		public PixelListView(String saveID)
@@ -79,9 +79,9 @@ namespace QualeNia
 			// Reading Handle here creates the native window, so the message has a window to act
 			// on.
 			m.HWnd=this.Handle;
-			m.Msg=(int)LVM_GETEXTENDEDLISTVIEWSTYLE;
+			m.Msg=LVM_GETEXTENDEDLISTVIEWSTYLE;
 			m.LParam=(IntPtr)(LVS_EX_CHECKBOXES|LVS_EX_FULLROWSELECT |LVS_EX_GRIDLINES);
-			m.WParam=(IntPtr)(0);
+			m.WParam=IntPtr.Zero;
 			this.WndProc(ref m);
 			this.View = View.Details;
 		}

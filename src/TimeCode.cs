@@ -448,13 +448,13 @@ namespace QualeNia
 			//Set Hour and shave off from the main time
 			int hours = intime / 3600;
 			//Set Minute and shave off from the main time
-			int minutes = (int)(intime - (hours * 3600))/60;
+			int minutes = (intime - (hours * 3600))/60;
 			//holds the frames once calculated
 			int seconds = 0;
 			//Shave off from the main time and set seconds
-			intime = intime - (int)((hours * 3600) + (minutes * 60));
+			intime = intime - ((hours * 3600) + (minutes * 60));
 			//cvalculate the fractional value in seconds
-			double t = (double)(dourtime - ((hours * 3600) + (minutes * 60)));
+			double t = dourtime - ((hours * 3600) + (minutes * 60));
 			//make it into frames now; half a hundredth of a second, in frames, undoes the rounding
 			//above, so at 30 fps one frame, 0.0333 s rounded to 0.03 s, is 0.9 + 0.15 frames
 			t = (t - intime) * MaxFrames + 0.005 * MaxFrames + 0.000000001;
@@ -741,14 +741,14 @@ namespace QualeNia
 			//Calculate hours
 			int hours = intime / 3600;
 			//calculate minutes
-			int minutes = (int)(intime - (hours * 3600))/60;
+			int minutes = (intime - (hours * 3600))/60;
 
 			//holds the frames once calculated
 			int seconds = 0;
 			//Calculates seconds by shaving hours and minutes 
-			intime = intime - (int)((hours * 3600) + (minutes * 60));
+			intime = intime - ((hours * 3600) + (minutes * 60));
 			//Calculates the fractional value of seconds
-			double t = (double)(dourtime - ((hours * 3600) + (minutes * 60)));
+			double t = dourtime - ((hours * 3600) + (minutes * 60));
 			//Calculate frames from the fractional value by applying maxframes
 			t = (t - intime) * 25 + 0.000001;
 			//Round off by taking only the int value
@@ -831,7 +831,7 @@ namespace QualeNia
 		{
 			// Any outside resize is undone, keeping the control at the size measured from the
 			// font.
-			Size = new System.Drawing.Size((int)m_Width,(int)m_Height);
+			Size = new System.Drawing.Size(m_Width,m_Height);
 		}
 		#endregion
 

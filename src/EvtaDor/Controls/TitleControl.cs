@@ -146,10 +146,10 @@ namespace EvtaDor.Controls
 		private Brush GetGradienBrush(Rectangle bgp,Color Color1,Color Color2)
 		{
 
-			Brush tumbbrush =(Brush) new LinearGradientBrush( bgp,Color1,Color2,90f,true );
+			LinearGradientBrush tumbbrush = new LinearGradientBrush( bgp,Color1,Color2,90f,true );
 
-			((LinearGradientBrush)tumbbrush).SetSigmaBellShape(0.5f,0.5f);
-			((LinearGradientBrush)tumbbrush).SetBlendTriangularShape(0.5f,0.6f);
+			tumbbrush.SetSigmaBellShape(0.5f,0.5f);
+			tumbbrush.SetBlendTriangularShape(0.5f,0.6f);
 
 			return tumbbrush;
 
