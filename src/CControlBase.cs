@@ -151,13 +151,11 @@ namespace QualeNia
 			temp = (temp - currTime) * 25;
 			currFrame = (int)temp;
 
-			string resul = String.Format("{0:D2}:{1:D2}:{2:D2}:{3:D2}",
+			return String.Format("{0:D2}:{1:D2}:{2:D2}:{3:D2}",
 				currHour,
 				currMin,
 				currTime,
 				currFrame);
-
-			return resul;
 		}
 	}
 }

@@ -210,12 +210,8 @@ namespace QualeNia {
 
     private void CollapsingPanel_Paint(object sender, PaintEventArgs e)
     {
-      // Position and size are narrowed to short, so values beyond 32767 wrap around.
-      short top = (short)this.Top;
-      short bottom = (short)this.Bottom;
+      // The size is narrowed to short, so values beyond 32767 wrap around.
       short heightx = (short)this.Height;
-      short left = (short)this.Left;
-      short right = (short)this.Right;
       short widthx = (short)this.Width;
 
 			e.Graphics.DrawRectangle(Pens.Black,0,0,(widthx-1),(heightx-1));

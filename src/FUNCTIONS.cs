@@ -19,8 +19,7 @@ namespace QualeNia
 			// Rounds the fractional part, read as hundredths, to the nearest multiple of 4: 12.37
 			// gives 37/4+0.5 = 9.75, truncated to 9, times 4 = 36, so 12.36.
 			int seconds = (int)((timeCode-frames)*100/4+0.5)*4;
-			double dNewTmecode = (double)frames + (double)seconds/100 + 0.000000001;
-			return dNewTmecode;
+			return (double)frames + (double)seconds/100 + 0.000000001;
 		}    
 
 		/// <summary>

@@ -67,15 +67,12 @@ namespace QualeNia
         /// </summary>
         public virtual void DrawBackGround(int column,ListView listView)
         {
-	        // Create temp variables for speed (this is a bottleneck)
-	        ListView		localListView = listView;
-
-	        if(localListView.Items == null || localListView.Items.Count<=0)
+	        if(listView.Items == null || listView.Items.Count<=0)
 	        {
 		        return;
 	        }
 
-	        ListViewItem lvItem = localListView.Items[0];
+	        ListViewItem lvItem = listView.Items[0];
 	        // Only the first row's subitem count is checked, so every row must have this column.
 	        if(lvItem.SubItems == null || lvItem.SubItems.Count<=column)
 	        {
@@ -84,13 +81,13 @@ namespace QualeNia
 
 	        string curString = lvItem.SubItems[column].Text;
 
-	        Color	bkDefaultColor = localListView.BackColor;
+	        Color	bkDefaultColor = listView.BackColor;
 	        Color	bk1 = System.Drawing.Color.Gainsboro;
 	        // The first run keeps the list's default background.
 	        Color	bk = bkDefaultColor;
 
 	        // Iterate through all the items
-	        foreach(ListViewItem lvi in localListView.Items)
+	        foreach(ListViewItem lvi in listView.Items)
 	        {
 		        if(lvi.SubItems[column].Text == curString)
 		        {
@@ -284,30 +281,27 @@ namespace QualeNia
         /// </summary>
         public override void DrawBackGround(int column,ListView listView)
         {
-	        // Create temp variables for speed (this is a bottleneck)
-	        ListView		localListView = listView;
-
-	        if(localListView==null)
+	        if(listView==null)
 	        {
 		        return;
 	        }
 
-	        if(localListView.Items == null || localListView.Items.Count<=0)
+	        if(listView.Items == null || listView.Items.Count<=0)
 	        {
 		        return;
 	        }
 
-	        ListViewItem lvItem = localListView.Items[0];
+	        ListViewItem lvItem = listView.Items[0];
 
 	        // Unlike the base class, the first row's subitem count is not checked here.
 	        string	curString = GetHH(lvItem.SubItems[column].Text);
 
-	        Color	bkDefaultColor = localListView.BackColor;
+	        Color	bkDefaultColor = listView.BackColor;
 	        Color	bk1 = System.Drawing.Color.Gainsboro;
 	        Color	bk = bkDefaultColor;
 
 	        // Iterate through all the items
-	        foreach(ListViewItem lvi in localListView.Items)
+	        foreach(ListViewItem lvi in listView.Items)
 	        {
 		        if(GetHH(lvi.SubItems[column].Text) == curString)
 		        {
@@ -335,12 +329,9 @@ namespace QualeNia
         /// </summary>
         private string GetHH(string s)
         {
-	        string	h="00";
-
 	        string[]	part = s.Split(new char[] {':'});
-	        h = part[0];
 
-	        return h;
+	        return part[0];
         }
 	    #endregion
     }

@@ -784,8 +784,7 @@ namespace QualeNia
 			int frames = Int32.Parse(timeString[3]);
 			// Uses 25 frames a second, as TimeCodeToString does. Throws on fewer than four strings
 			// or on text Int32.Parse rejects.
-			double timecode = (double)hours * 3600 + (double)minutes * 60 + seconds + (double)frames/25.0;
-			return timecode;
+			return (double)hours * 3600 + (double)minutes * 60 + seconds + (double)frames/25.0;
 		}
 		#endregion
 
@@ -795,10 +794,8 @@ namespace QualeNia
 		/// </summary>
 		public override string ToString()
 		{
-			string str;
 			// A negative time has a leading '-', as in the text boxes.
-			str = (m_PlusMinus == TimeCodePlusMinusEnum.Minus ? "-" : "") + string.Format("{0:D2}:{1:D2}:{2:D2}:{3:D2}",m_Hour,m_Min,m_Sec,m_Frames);
-			return str;
+			return (m_PlusMinus == TimeCodePlusMinusEnum.Minus ? "-" : "") + string.Format("{0:D2}:{1:D2}:{2:D2}:{3:D2}",m_Hour,m_Min,m_Sec,m_Frames);
 		}
 		#endregion
 
@@ -956,8 +953,7 @@ namespace QualeNia
 			int decs=(int)((timeCode -intime)*100/4 + 0.5)*4;
 			// The tiny offset keeps a later truncation from dropping a frame when the sum lands
 			// just below the exact value in floating point.
-			double tim = (double)intime + (double)decs/100 + 0.000000001;
-			m_TimeCode = tim;
+			m_TimeCode = (double)intime + (double)decs/100 + 0.000000001;
 		}
         /// <summary>
         /// The timecode
