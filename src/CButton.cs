@@ -164,11 +164,11 @@ namespace QualeNia
 		{
 			// The old state is kept so a repaint happens only when the pressed state actually
 			// changes.
-			bool ret = m_Pressed;
+			bool wasPressed = m_Pressed;
 
 			m_Pressed		= ( ClientRectangle.Contains( e.X , e.Y ) && ( e.Button == MouseButtons.Left ) );
 						
-			if(ret!=m_Pressed)
+			if(wasPressed!=m_Pressed)
 				base.Invalidate();
 		}
 

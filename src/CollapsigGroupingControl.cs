@@ -442,11 +442,11 @@ namespace QualeNia
 			// Scroll value v brings the item at index Count - v - 1 to the top. With 5 items and v
 			// = 1, index 3 comes first. A value at or past the count moves the whole panel out of
 			// view, which also covers an empty list.
-			int visibleCount = pnlControls.Controls.Count;
+			int itemCount = pnlControls.Controls.Count;
 			int scrollValue = contolScrollBar.Value;
 
-			 if(scrollValue >= visibleCount) pnlControls.Top = (-pnlControls.Height);
-			 else pnlControls.Top = (-pnlControls.Controls[visibleCount - scrollValue  -1].Top);
+			 if(scrollValue >= itemCount) pnlControls.Top = (-pnlControls.Height);
+			 else pnlControls.Top = (-pnlControls.Controls[itemCount - scrollValue  -1].Top);
 		}
 
 		/// <summary>

@@ -160,12 +160,12 @@ namespace QualeNia
                     // Text starts 16 pixels right to clear the icon, e.g. a tab 80 wide leaves 62
                     // for text.
                     rtStr = new Rectangle(rtStr.X + 16, rtStr.Y + 3, rtStr.Width - 18, rtStr.Height - 3);
-                    int nTop, nRight;
-                    e.Graphics.MeasureString(sTabName, fnt, rtStr.Size, stringf, out nTop, out nRight);
-                    // nTop receives the number of characters that fit. Text is cut to that length,
-                    // e.g. 20 characters with 12 fitting keeps the first 12.
-                    if (nTop < sTabName.Length)
-                        sTabName = sTabName.Remove(nTop, sTabName.Length - nTop);
+                    int charactersFitted, linesFilled;
+                    e.Graphics.MeasureString(sTabName, fnt, rtStr.Size, stringf, out charactersFitted, out linesFilled);
+                    // Text is cut to the characters that fit, e.g. 20 characters with 12 fitting
+                    // keeps the first 12.
+                    if (charactersFitted < sTabName.Length)
+                        sTabName = sTabName.Remove(charactersFitted, sTabName.Length - charactersFitted);
                     e.Graphics.DrawString(sTabName, fnt, brushFore, rtStr, stringf);
                     img.Dispose();
                 }

@@ -15,11 +15,11 @@ namespace QualeNia
 
 		public static double DoubleToTCDouble(double timeCode)
 		{
-			int frames = (int)timeCode;
+			int intime = (int)timeCode;
 			// Rounds the fractional part, read as hundredths, to the nearest multiple of 4: 12.37
 			// gives 37/4+0.5 = 9.75, truncated to 9, times 4 = 36, so 12.36.
-			int seconds = (int)((timeCode-frames)*100/4+0.5)*4;
-			return (double)frames + (double)seconds/100 + 0.000000001;
+			int decs = (int)((timeCode-intime)*100/4+0.5)*4;
+			return (double)intime + (double)decs/100 + 0.000000001;
 		}    
 
 		/// <summary>

@@ -450,7 +450,7 @@ namespace QualeNia
 			//Set Minute and shave off from the main time
 			int minutes = (intime - (hours * 3600))/60;
 			//holds the frames once calculated
-			int seconds = 0;
+			int frames = 0;
 			//Shave off from the main time and set seconds
 			intime = intime - ((hours * 3600) + (minutes * 60));
 			//cvalculate the fractional value in seconds
@@ -459,12 +459,12 @@ namespace QualeNia
 			//above, so at 30 fps one frame, 0.0333 s rounded to 0.03 s, is 0.9 + 0.15 frames
 			t = (t - intime) * MaxFrames + 0.005 * MaxFrames + 0.000000001;
 			//Sets the frames as the last number in the format
-			seconds = (int)t;
+			frames = (int)t;
 			//set the hidden timecode variables
 			m_Hour = hours;
 			m_Min = minutes;
 			m_Sec = intime;
-			m_Frames = seconds;
+			m_Frames = frames;
 			//Set the textbox values
 			//add - sign if it was a -ve timecode originally
 			if(negativetime)
@@ -476,7 +476,7 @@ namespace QualeNia
 			//Set the seconds
 			textSec.Text = string.Format("{0:D2}",intime);
 			//Set the frames
-			textFrm.Text = string.Format("{0:D2}",seconds);
+			textFrm.Text = string.Format("{0:D2}",frames);
 		}
 		#endregion
 
@@ -744,7 +744,7 @@ namespace QualeNia
 			int minutes = (intime - (hours * 3600))/60;
 
 			//holds the frames once calculated
-			int seconds = 0;
+			int frames = 0;
 			//Calculates seconds by shaving hours and minutes 
 			intime = intime - ((hours * 3600) + (minutes * 60));
 			//Calculates the fractional value of seconds
@@ -752,16 +752,16 @@ namespace QualeNia
 			//Calculate frames from the fractional value by applying maxframes
 			t = (t - intime) * 25 + 0.000001;
 			//Round off by taking only the int value
-			seconds = (int)t;
+			frames = (int)t;
 
 			//Create the final string from the values
 			string str = string.Empty;
 
 			//check if its a negative timecode
 			if (negativetime)
-				str = string.Format("-{0:D2}:{1:D2}:{2:D2}:{3:D2}",hours,minutes,intime,seconds);
+				str = string.Format("-{0:D2}:{1:D2}:{2:D2}:{3:D2}",hours,minutes,intime,frames);
 			else
-				str = string.Format("{0:D2}:{1:D2}:{2:D2}:{3:D2}",hours,minutes,intime,seconds);
+				str = string.Format("{0:D2}:{1:D2}:{2:D2}:{3:D2}",hours,minutes,intime,frames);
 			//return the final string to the calling function
 			return str;
 
