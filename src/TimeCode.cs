@@ -875,9 +875,9 @@ namespace QualeNia
 			{
 				//Let us be user friendly let him type numbers only
 				string comparison = "1234567890";
-                // Backspace (char 8) and '.' are let through before the digit test. MaxLength 2
+                // Backspace and '.' are let through before the digit test. MaxLength 2
                 // still limits each box to two characters.
-                if (e.KeyChar == '.' || e.KeyChar == 8) return;
+                if (e.KeyChar == '.' || e.KeyChar == (char)Keys.Back) return;
                 if (comparison.IndexOf(e.KeyChar) < 0) e.Handled = true;// we ignore key else            
 			}
 		}
